@@ -159,7 +159,7 @@ public class Bola : MonoBehaviour {
             float camePosX = camara.transform.position.x;
 			float posBolaX = transform.position.x;
 
-            hitRay.transform.position = new Vector3(hitRay.transform.position.x, hitRay.transform.position.x, camara.transform.position.z);
+            hitRay.transform.position = new Vector3(hitRay.transform.position.x, hitRay.transform.position.y, camara.transform.position.z);
             float posInitCamTranslate = posCameraX + camePosX;
 
 			if(Input.touchCount > 0){	
@@ -263,7 +263,7 @@ public class Bola : MonoBehaviour {
 	public void EmiteParticulas(){
 		AudioSource.PlayOneShot (chocaBola,sxVolume);
 		Instantiate (particulas, transform.position, Quaternion.identity);
-		Invoke ("Gameover", 3f);
+		Invoke ("GameOver", 3f);
 	}
 
 	public void Salta(){
@@ -308,6 +308,10 @@ public class Bola : MonoBehaviour {
 	/// button appears only when a "Continue" rewarded video is loaded.
 	/// </summary>
 	public void GameOver(){
+		// A crash's own call comes 3 s after its fall below -4 has already ended the run.
+		if(gameOver){
+			return;
+		}
         scorePanelTxt.text = "Score: " + Mathf.Round(score).ToString ();
 
 		float bestScore = PlayerPrefs.GetFloat ("BestScore", 0f);

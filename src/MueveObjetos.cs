@@ -68,8 +68,6 @@ public class MueveObjetos : MonoBehaviour
                     break;
             }
 
-            // The timer advances here and again after the loop, so it runs at twice real time:
-            // with delay 0.1 a new object starts about every 0.05 s.
             delayCount += 1 * Time.deltaTime;
 
             if (delayCount >= delay)
@@ -110,14 +108,6 @@ public class MueveObjetos : MonoBehaviour
                 }
 
                                 
-            }
-
-            delayCount += 1 * Time.deltaTime;
-
-            if (delayCount >= delay)
-            {
-                indiceDelay++;
-                delay += delayStart;
             }
 
         }

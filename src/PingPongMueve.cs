@@ -45,13 +45,13 @@ public class PingPongMueve : MonoBehaviour {
 	
 		if(ini && !fuerzas){
 			if(eje == Eje.X){
-				// PingPong swings 0..posFinal, then posIni is added; defaults -2 and 2 give -2..0.
-				// Subtracting delayIni starts the swing at posIni.
-				transform.position = new Vector3(Mathf.PingPong((Time.time-delayIni)*vel_force, posFinal)+posIni, transform.position.y,transform.position.z); 
+				// PingPong swings 0..posFinal-posIni, then posIni is added, so it swings between
+				// posIni and posFinal. Subtracting delayIni starts the swing at posIni.
+				transform.position = new Vector3(Mathf.PingPong((Time.time-delayIni)*vel_force, posFinal-posIni)+posIni, transform.position.y,transform.position.z); 
 			}else if(eje == Eje.Y){
-				transform.position = new Vector3(transform.position.x,Mathf.PingPong((Time.time-delayIni)*vel_force, posFinal)+posIni,transform.position.z); 
+				transform.position = new Vector3(transform.position.x,Mathf.PingPong((Time.time-delayIni)*vel_force, posFinal-posIni)+posIni,transform.position.z); 
 			}else if(eje == Eje.Z){
-				transform.position = new Vector3(transform.position.x,transform.position.y,Mathf.PingPong((Time.time-delayIni)*vel_force, posFinal)+posIni); 
+				transform.position = new Vector3(transform.position.x,transform.position.y,Mathf.PingPong((Time.time-delayIni)*vel_force, posFinal-posIni)+posIni); 
 			}
 		}
 

@@ -21,9 +21,8 @@ public class RandomAparicion : MonoBehaviour {
 			}
 		}
 
-		// randNumber is 0..99, so the object stays in porcentajeAparicion+1 out of 100 cases; 50
-		// gives 51.
-		if(randNumber > porcentajeAparicion){
+		// randNumber is 0..99, so the object stays in porcentajeAparicion out of 100 cases.
+		if(randNumber >= porcentajeAparicion){
 			if (ObjetoAlternativ != null) {
 				for (int i = 0; i < ObjetoAlternativ.Length; i++) {
 				   ObjetoAlternativ[i].SetActive (true);

@@ -119,12 +119,12 @@ public class UiController : MonoBehaviour {
 		// Only RateLater resets rateCount; RateNo leaves it.
 		PlayerPrefs.SetInt("rateCount", 0);
 		ratePanel.SetActive(false);
-		Invoke("StartGame",0.1f);
+		GameObject.Find("Bola").GetComponent<Bola>().Invoke("StartGame",0.1f);
 	}
 
 	public void RateNo(){
 		ratePanel.SetActive(false);
-		Invoke("StartGame",0.1f);
+		GameObject.Find("Bola").GetComponent<Bola>().Invoke("StartGame",0.1f);
 	}
 
 }
