@@ -39,7 +39,7 @@ public abstract class GameTest : IDisposable
 	protected void Do(string command)
 	{
 		Program.Do(command);
-		Assert.Empty(errors);
+		Assert.True(errors.Count == 0, string.Join("\n", errors));
 	}
 
 	protected void Until(Func<bool> done, float seconds = 10)

@@ -187,6 +187,9 @@ public class JobTests : GameTest
 	public void ContinueVideoResumesTheRunFromItsScore()
 	{
 		Play();
+		FallOff();
+		Do("click Canvas Reload");
+		Do("wait 0.2");
 		Ball.score = 30;
 		Do("wait 2.5");
 		FallOff();
@@ -265,7 +268,8 @@ public class JobTests : GameTest
 		Do("wait 0.1");
 		Do("click Canvas ShowSettingPannel");
 		Do("wait 0.1");
-		Assert.Equal(0.3f, Obj("MusicSlider").GetComponent<Slider>().value);
+		float Value(string slider) => Obj(slider).GetComponent<Slider>().value;
+		Assert.Equal((0.3f, 0.4f, 2f), (Value("MusicSlider"), Value("SxSlider"), Value("TouchSlider")));
 		Assert.Equal(0.3f, Obj("Music").GetComponent<AudioSource>().volume);
 		Do("slide SxSlider 0.5");
 		Assert.Equal(0.5f, PlayerPrefs.GetFloat("SxVolume"));
