@@ -76,9 +76,9 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { UpArrow, DownArrow, RightArrow, LeftArrow }
+	public enum KeyCode { UpArrow, RightArrow, LeftArrow }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	public struct Touch
 	{
@@ -94,7 +94,7 @@ namespace UnityEngine
 		public static Touch[] touches => Host.touches.ToArray();
 	}
 
-	public enum ScreenOrientation { Portrait, LandscapeLeft }
+	public enum ScreenOrientation { Portrait }
 
 	/// <summary>A portrait phone's screen.</summary>
 	public static class Screen
@@ -145,7 +145,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum LogType { Error, Assert, Warning, Log, Exception }
+	public enum LogType { Error, Log }
 
 	public static class Application
 	{

@@ -16,7 +16,6 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
 			Host.Instantiate((GameObject)original, position, rotation);
 		public static void DontDestroyOnLoad(Object target) => Host.KeepOnLoad(((GameObject)target).transform.root.gameObject);
-		public override string ToString() => name;
 	}
 
 	public class Component : Object
@@ -118,8 +117,6 @@ namespace UnityEngine
 
 		public Transform parent { get => parent_; internal set => parent_ = value; }
 		public Transform root => parent == null ? this : parent.root;
-		public int childCount => children.Count;
-		public Transform GetChild(int i) => children[i];
 
 		public void SetParent(Transform p, bool worldPositionStays = true)
 		{
@@ -147,8 +144,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 right => rotation * Vector3.right;
-		public Vector3 up => rotation * Vector3.up;
-		public Vector3 forward => rotation * Vector3.forward;
 
 		/// <summary>Finds a direct child by name, active or not.</summary>
 		public Transform Find(string n) => children.Find(c => c.name == n);
