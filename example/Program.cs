@@ -50,7 +50,7 @@ public static class Program {
 		if (w.Length == 0) {
 			return;
 		}
-		GameObject target = w.Length > 1 ? GameObject.Find (w[1]) : null;
+		GameObject target = w[0] == "click" || w[0] == "slide" ? GameObject.Find (w.ElementAtOrDefault (1) ?? "") : null;
 		if (w[0] == "wait" && w.Length == 2) {
 			Wait (Num (w[1]));
 		} else if (w[0] == "key" && w.Length == 3 && Enum.TryParse (w[1], out KeyCode key)) {

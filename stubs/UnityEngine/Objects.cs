@@ -81,8 +81,8 @@ namespace UnityEngine
 			if (c is Transform t)
 			{
 				Transform old = transform;
-				(t.parent_, t.localPosition, t.localRotation) = (old.parent_, old.localPosition, old.localRotation);
-				if (old.parent_ != null) old.parent_.children[old.parent_.children.IndexOf(old)] = t;
+				(t.parent, t.localPosition, t.localRotation) = (old.parent, old.localPosition, old.localRotation);
+				if (old.parent != null) old.parent.children[old.parent.children.IndexOf(old)] = t;
 				components[0] = t;
 				t.gameObject = this;
 				return c;
@@ -112,10 +112,9 @@ namespace UnityEngine
 	{
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
-		internal Transform parent_;
 		internal readonly List<Transform> children = new List<Transform>();
 
-		public Transform parent { get => parent_; internal set => parent_ = value; }
+		public Transform parent { get; internal set; }
 		public Transform root => parent == null ? this : parent.root;
 
 		public void SetParent(Transform p, bool worldPositionStays = true)
@@ -124,7 +123,7 @@ namespace UnityEngine
 			Quaternion rot = rotation;
 			if (parent != null) parent.children.Remove(this);
 			else gameObject.scene?.roots.Remove(gameObject);
-			parent_ = p;
+			parent = p;
 			gameObject.scene = null;
 			p.children.Add(this);
 			if (worldPositionStays) { position = pos; rotation = rot; }
