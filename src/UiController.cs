@@ -48,7 +48,9 @@ public class UiController : MonoBehaviour {
 	}
 
 	public void CloseSettingPannel(){
-		// Time resumes only if the game was paused; otherwise the panel just animates out.
+		// A pause still waiting for the panel's 0.7 s is called off. Time resumes only if the game
+		// was paused; otherwise the panel just animates out.
+		CancelInvoke("Pausar");
 		if(Time.timeScale == 0){
 			Time.timeScale = 1;
 			onPause = false;

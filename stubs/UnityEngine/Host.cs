@@ -144,6 +144,7 @@ namespace UnityEngine
 		}
 
 		internal static void Invoke(MonoBehaviour b, string name, float time) => invokes.Add((b, name, Time.time + time));
+		internal static void CancelInvoke(MonoBehaviour b, string name) => invokes.RemoveAll(i => i.b == b && i.name == name);
 
 		/// <summary>Awake for every component of the object's active subtree that has not had it yet.</summary>
 		internal static void AwakeAll(GameObject o)

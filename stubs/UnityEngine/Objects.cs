@@ -35,6 +35,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public void Invoke(string methodName, float time) => Host.Invoke(this, methodName, time);
+		public void CancelInvoke(string methodName) => Host.CancelInvoke(this, methodName);
 		public static void print(object message) => Debug.Log(message);
 	}
 
