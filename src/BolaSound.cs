@@ -38,7 +38,7 @@ public class BolaSound : MonoBehaviour {
 	}
 
 	void fadeIn(){
-		audioS.volume = audioS.volume + 0.1f;
+		audioS.volume = Mathf.Min(audioS.volume + 0.1f, volumen);
 	}
 
 }
