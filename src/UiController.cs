@@ -26,6 +26,7 @@ public class UiController : MonoBehaviour {
 	public void LoadMenu(){
 		ads.ShowInterstitial();
 		PlayerPrefs.SetString("imgFondo", "imgF1");
+		PlayerPrefs.SetFloat("score",0);
 		SceneManager.LoadScene("menu");
 	}
 

@@ -204,6 +204,12 @@ public class JobTests : GameTest
 		Do("click Bola StartGame");
 		Do("wait 1");
 		Assert.Equal("SCORE: " + (score + 1), Text("ScoreText"));
+		FallOff();
+		Do("click Canvas LoadMenu");
+		Do("wait 0.1");
+		Do("click Canvas LoadGame");
+		Do("wait 0.1");
+		Assert.Equal("Score: 0", Text("ScoreText"));
 	}
 
 	[Fact]
