@@ -18,10 +18,10 @@ public class BarraPoder : MonoBehaviour {
 	private float size100 = 1000f;
 	// Use this for initialization
 	void Awake () {
-		rt = GetComponent<RectTransform>() as RectTransform;
+		rt = GetComponent<RectTransform>();
 		size = 0;
 		rt.sizeDelta = new Vector2 (size, 150);
-		img = GetComponent<Image>() as Image;
+		img = GetComponent<Image>();
 		img.color = color1;
 	}
 	

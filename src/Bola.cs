@@ -70,10 +70,10 @@ public class Bola : MonoBehaviour {
 	int rateCount;
 
 	void Awake () {
-        rb = GetComponent<Rigidbody>() as Rigidbody;
-		AudioSource = GetComponent<AudioSource> () as AudioSource;
-		cf = GetComponent<ConstantForce> () as ConstantForce;
-		scol = GetComponent<SphereCollider> () as SphereCollider;
+        rb = GetComponent<Rigidbody>();
+		AudioSource = GetComponent<AudioSource> ();
+		cf = GetComponent<ConstantForce> ();
+		scol = GetComponent<SphereCollider> ();
 		Screen.orientation = ScreenOrientation.Portrait;
         velIni = vel;
 		reseteadorPitchIni = reseteadorPitch;

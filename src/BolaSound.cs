@@ -14,7 +14,7 @@ public class BolaSound : MonoBehaviour {
 
 
 	void Awake () {
-		audioS = GetComponent<AudioSource> () as AudioSource;
+		audioS = GetComponent<AudioSource> ();
 		gameObject.AddComponent<ChangeVolume>();
 		volumen = PlayerPrefs.GetFloat ("SxVolume", 1f);
 	}

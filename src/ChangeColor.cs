@@ -27,7 +27,7 @@ public class ChangeColor : MonoBehaviour {
 	// Use this for initialization
 	void Awake ()
     {
-		img = GetComponent<Image>() as Image;
+		img = GetComponent<Image>();
 		img.color = color1;
 	}
 	

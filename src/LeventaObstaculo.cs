@@ -14,7 +14,7 @@ public class LeventaObstaculo : MonoBehaviour {
 
 	void Awake () {
 		if (sonido) {
-			audioS = GetComponent<AudioSource> () as AudioSource;
+			audioS = GetComponent<AudioSource> ();
 		}
 	}
 
