@@ -64,7 +64,7 @@ public class Bola : MonoBehaviour {
 	public bool buildMode;
 	public GameObject buildLevel;
 
-	GameObject im;
+	GameObject iman;
 
 	public Oscurecer luz;
 	int rateCount;
@@ -90,7 +90,7 @@ public class Bola : MonoBehaviour {
         ads = GameObject.Find("Ads").GetComponent<Ads>();
         ads.FetchRewarder("Continue");
 
-		im = transform.Find ("Iman").gameObject;
+		iman = transform.Find ("Iman").gameObject;
 		SceneManager.SetActiveScene (SceneManager.GetSceneByName ("scene1"));
 
 		scoreTxt.text = "Score: " + Mathf.Round (score).ToString ();
@@ -166,10 +166,10 @@ public class Bola : MonoBehaviour {
 
                 if(Input.GetTouch (0).phase == TouchPhase.Moved)
 				{
-                    Ray hit = Camera.main.ScreenPointToRay(Input.touches[0].position);
+                    Ray ray = Camera.main.ScreenPointToRay(Input.touches[0].position);
                     RaycastHit[] hits;
 
-					hits = Physics.RaycastAll(hit); 
+					hits = Physics.RaycastAll(ray); 
 
 					for (int i = 0; i < hits.Length; i++)
 					{
@@ -287,13 +287,13 @@ public class Bola : MonoBehaviour {
 
 
 	public void ActivaIman(){
-		im.SetActive(true);
+		iman.SetActive(true);
 		AudioSource.PlayOneShot (imanClip,sxVolume);
 		Invoke("DeactiveIman", 3f);
 	}
 
 	void DeactiveIman(){
-		im.SetActive(false);
+		iman.SetActive(false);
 	}
 
 

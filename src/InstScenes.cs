@@ -81,8 +81,8 @@ public class InstScenes : MonoBehaviour {
 
 			if(bolaScript.onGame){
 				if(bolaScript.buildMode == false){
-					int cantObj = Random.Range (minLevel, maxLevel);
-					Instantiate (bolaScript.prefabsNiveles [cantObj], new Vector3 (0, 0, bolaScript.nextScenePos-1), Quaternion.identity);
+					int indiceNivel = Random.Range (minLevel, maxLevel);
+					Instantiate (bolaScript.prefabsNiveles [indiceNivel], new Vector3 (0, 0, bolaScript.nextScenePos-1), Quaternion.identity);
 				}else{
 					Instantiate (bolaScript.buildLevel, new Vector3 (0, 0, bolaScript.nextScenePos-1), Quaternion.identity);
 				}
