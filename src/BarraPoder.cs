@@ -31,7 +31,7 @@ public class BarraPoder : MonoBehaviour {
 		// jumping. While powered or shrinking, it snaps to the exact value.
 		if (bolaComp.power*size100 / bolaComp.activePower > size && !bolaComp.onPower)
 		{
-			size = size + 1000f * Time.deltaTime;
+			size = size + size100 * Time.deltaTime;
 			rt.sizeDelta = new Vector2 (size, 150);
 		}else{
 			size = bolaComp.power*size100/bolaComp.activePower;
