@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The rules, branches and error paths the jobs rest on, and the mends of the scripts.</summary>
+/// <summary>The rules, branches and error paths that the game rests on.</summary>
 public class RuleTests : GameTest
 {
 	string NextSection()
