@@ -24,7 +24,7 @@ public class Bola : MonoBehaviour {
 	private Rigidbody rb;
 	private ConstantForce cf;
 	private SphereCollider scol;
-	private AudioSource AudioSource;
+	private AudioSource audioS;
 	public GameObject playPanel;
 	public GameObject reloadPanel;
 	public GameObject ratePanel;
@@ -71,7 +71,7 @@ public class Bola : MonoBehaviour {
 
 	void Awake () {
         rb = GetComponent<Rigidbody>();
-		AudioSource = GetComponent<AudioSource> ();
+		audioS = GetComponent<AudioSource> ();
 		cf = GetComponent<ConstantForce> ();
 		scol = GetComponent<SphereCollider> ();
 		Screen.orientation = ScreenOrientation.Portrait;
@@ -256,12 +256,12 @@ public class Bola : MonoBehaviour {
 		// PlaySonidoPowerup, passes zero.
 		reseteadorPitch = reseteadorPitch - (1f * Time.deltaTime);
 		if(reseteadorPitch < 0){
-			AudioSource.pitch = 1;
+			audioS.pitch = 1;
 		}
 	}
 
 	public void EmiteParticulas(){
-		AudioSource.PlayOneShot (chocaBola,sxVolume);
+		audioS.PlayOneShot (chocaBola,sxVolume);
 		Instantiate (particulas, transform.position, Quaternion.identity);
 		Invoke ("GameOver", 3f);
 	}
@@ -270,8 +270,8 @@ public class Bola : MonoBehaviour {
 		if(!onPower){
 			jump = true;
 			Invoke("jumpFalse",0.25f);
-			AudioSource.pitch = 1;
-			AudioSource.PlayOneShot (jumpClip,sxVolume);
+			audioS.pitch = 1;
+			audioS.PlayOneShot (jumpClip,sxVolume);
 		}
 	}
 
@@ -280,15 +280,15 @@ public class Bola : MonoBehaviour {
 	}
 
 	public void PlaySonidoPowerup(){
-		AudioSource.PlayOneShot (powerupClip,sxVolume);
-		AudioSource.pitch = AudioSource.pitch + 0.3f;
+		audioS.PlayOneShot (powerupClip,sxVolume);
+		audioS.pitch = audioS.pitch + 0.3f;
 		reseteadorPitch = reseteadorPitchIni;
 	}
 
 
 	public void ActivaIman(){
 		iman.SetActive(true);
-		AudioSource.PlayOneShot (imanClip,sxVolume);
+		audioS.PlayOneShot (imanClip,sxVolume);
 		Invoke("DeactiveIman", 3f);
 	}
 
@@ -322,7 +322,7 @@ public class Bola : MonoBehaviour {
 
 		onGame = false;
 		gameOver = true;
-		AudioSource.PlayOneShot (failed,sxVolume);
+		audioS.PlayOneShot (failed,sxVolume);
         reloadPanel.SetActive(true);
 
         //cuando pierde el player y se muestra el panel de gameOver entra aki:
